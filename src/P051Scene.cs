@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using PaperPlaneTools;
 using UnityEngine;
-using Spine;
 using Spine.Unity;
 
 /// <summary>

@@ -1,0 +1,2 @@
+// 无参数回调
+public delegate void ED_Void();
