@@ -84,7 +84,7 @@ public class P040Scene : PBaseScene
         mCollectButton.onClick.Add(new EventDelegate(()=>{
             // Turn the collider off at once so a second tap cannot collect again.
             mCollectButton.GetComponent<BoxCollider>().enabled = false;
-			Common.PlaySoundEffect("Common: button");
+			Common.PlaySoundEffect("Common:button");
             mSignContaiter.OnButtonClicked();
         }));
     
@@ -101,7 +101,7 @@ public class P040Scene : PBaseScene
                 mGetFreeButton.gameObject.AddComponent<BoxCollider>().size = new Vector3(mGetFreeButton.GetComponent<UISprite>().width,mGetFreeButton.GetComponent<UISprite>().height);
             }
             mGetFreeButton.onClick.Add(new EventDelegate(()=>{
-                Common.PlaySoundEffect("Common: button");
+                Common.PlaySoundEffect("Common:button");
                 // The doubled reward is granted only from the video's completion callback, after
                 // the label swaps to the collected text.
                 GameUtils.PlayGetFreeRewardVideo(string.Empty,()=>{

@@ -86,7 +86,7 @@ public class P071_001Scene : PBaseScene
 
     protected void PopupLockPanel()
     {
-
+        SceneLockPanel.Popup("CarWash", Store.StoreType.CarWash, "Icon_P001");
     }
 
     /// <summary>

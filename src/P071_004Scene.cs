@@ -106,7 +106,7 @@ public class P071_004Scene : PBaseScene
 
     protected void PopupLockPanel()
     {
-
+        SceneLockPanel.Popup("ElephantShower", Store.StoreType.ElephantShower, "Icon_P004");
     }
 
     public override void GotoUnlockScene()

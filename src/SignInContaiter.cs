@@ -132,7 +132,7 @@ public class SignInContaiter : MonoBehaviour {
         mClickButton.onClick.Add(new EventDelegate(()=>{
             mClickButton.gameObject.SetActive(false);
             OnButtonClicked();
-            Common.PlaySoundEffect("Common: button");
+            Common.PlaySoundEffect("Common:button");
         }));
     }
 

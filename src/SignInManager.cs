@@ -54,7 +54,7 @@ public class SignInManager : MonoBehaviour
                 callBack();
             return _signInManager;
         }
-        ChangeDays();
+        P050Scene.ChangeDays();
         return _signInManager;
     }
 
