@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIScrollView: a clipped view moved by its horizontal scroll bar; contentWidth stands in for the measured content.
+// Stand-in for NGUI's UIScrollView: a clipped view moved by its horizontal scroll bar; contentWidth and contentCenter stand in for the measured content bounds.
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
@@ -9,6 +9,7 @@ public class UIScrollView : MonoBehaviour
     public OnDragNotification onDragFinished;
     public UIScrollBar horizontalScrollBar;
     public float contentWidth;
+    public float contentCenter;
 
     internal void OnBarValue(float value)
     {
@@ -16,7 +17,7 @@ public class UIScrollView : MonoBehaviour
         float view = panel != null && panel.baseClipRegion.z > 0f ? panel.baseClipRegion.z : 1363f;
         float range = contentWidth - view;
         Vector3 p = transform.localPosition;
-        p.x = range * 0.5f - value * range;
+        p.x = range * 0.5f - value * range - contentCenter;
         transform.localPosition = p;
     }
 }

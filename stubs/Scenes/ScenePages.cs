@@ -58,7 +58,9 @@ public static partial class SceneLibrary
         GameObject c = A("Screen_Center");
         GameObject layer = Node(c, "ScrollLayer");
         UIScrollView view = layer.AddComponent<UIScrollView>();
-        view.contentWidth = page.scrollBGLength;
+        // The bar spans scrollBGLength (content = it + the 1363 view, left end at -scrollBGLength/2), as P051Scene reads it back.
+        view.contentWidth = page.scrollBGLength + 1363;
+        view.contentCenter = 681;
         Panel(layer, 1).baseClipRegion = new Vector4(0, 0, 1363, 768);
 
         GameObject others = Node(layer, "Others");
@@ -89,7 +91,7 @@ public static partial class SceneLibrary
         }
         // Past the screen edges at both ends of the bar (view 1363 wide), so no spring at the ends.
         Node(layer, "Start", -2010, 0);
-        Node(layer, "End", 2010, 0);
+        Node(layer, "End", 3370, 0);
         Node(layer, "Mid");
 
         Tex(c, "Panda", 0, -150, 300, 400);

@@ -124,11 +124,18 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && !mb.destroyed) Engine.Send(mb, methodName, value);
         }
 
-        /// <summary>An active object by name, or by a path such as "UI Root/Screen_Center" matched from its end.</summary>
+        /// <summary>An active object by name, or by a path such as "UI Root/Screen_Center" matched from its end;
+        /// as in Unity, only a path's first object must be active, the rest is walked as Transform.Find does.</summary>
         public static GameObject Find(string name)
         {
+            int up = name.Trim('/').Split('/').Length - 1;
             foreach (GameObject go in Engine.AllObjects(false))
-                if (go.activeInHierarchy && Engine.PathMatches(go, name)) return go;
+            {
+                if (!Engine.PathMatches(go, name)) continue;
+                Transform first = go.transform;
+                for (int i = 0; i < up; i++) first = first.parent;
+                if (first.gameObject.activeInHierarchy) return go;
+            }
             return null;
         }
     }
