@@ -8,7 +8,6 @@ namespace UnityEngine
         public Rect rect = new Rect(0, 0, 1, 1);
         public float nearClipPlane = 0.3f;
         public float farClipPlane = 1000f;
-        public float orthographicSize = 1f;
 
         public static Camera main
         {
@@ -32,7 +31,6 @@ namespace UnityEngine
     public class BoxCollider : Collider
     {
         public Vector3 size = Vector3.one;
-        public Vector3 center;
     }
 
     public class Texture : Object

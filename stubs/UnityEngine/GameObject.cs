@@ -13,7 +13,6 @@ namespace UnityEngine
         readonly Transform mTransform;
 
         public int layer;
-        public string tag = "Untagged";
         public Transform transform { get { return mTransform; } }
         public GameObject gameObject { get { return this; } }
 
@@ -35,7 +34,6 @@ namespace UnityEngine
         }
 
         public bool activeSelf { get { return activeSelfValue; } }
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
         public bool activeInHierarchy
         {

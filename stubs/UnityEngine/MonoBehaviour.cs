@@ -40,7 +40,6 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopCoroutine(Coroutine routine) { if (routine != null) { routine.done = true; mCoroutines.Remove(routine); } }
 
         public void StopAllCoroutines()
         {
@@ -82,8 +81,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation = true;
     }
 
     public class Coroutine : YieldInstruction

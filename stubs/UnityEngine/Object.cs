@@ -145,7 +145,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return gameObject_; } internal set { gameObject_ = value; } }
         public Transform transform { get { return gameObject_.transform; } }
         public override string name { get { return gameObject_.name; } set { gameObject_.name = value; } }
-        public string tag { get { return gameObject_.tag; } set { gameObject_.tag = value; } }
 
         public T GetComponent<T>() { return gameObject_.GetComponent<T>(); }
         public Component GetComponent(Type t) { return gameObject_.GetComponent(t); }
@@ -170,6 +169,5 @@ namespace UnityEngine
                     Engine.Send(mb, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled { get { return mEnabled && gameObject_.activeInHierarchy; } }
     }
 }

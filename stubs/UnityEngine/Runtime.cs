@@ -11,7 +11,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale = 1f;
@@ -22,7 +21,6 @@ namespace UnityEngine
             unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
-            unscaledTime += dt;
             realtimeSinceStartup += dt;
         }
     }
@@ -61,12 +59,8 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) { string v; return sValues.TryGetValue(key, out v) ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue; }
         public static void SetInt(string key, int value) { sValues[key] = value.ToString(CultureInfo.InvariantCulture); }
-        public static float GetFloat(string key, float defaultValue = 0f) { string v; return sValues.TryGetValue(key, out v) ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue; }
-        public static void SetFloat(string key, float value) { sValues[key] = value.ToString("R", CultureInfo.InvariantCulture); }
         public static string GetString(string key, string defaultValue = "") { string v; return sValues.TryGetValue(key, out v) ? v : defaultValue; }
         public static void SetString(string key, string value) { sValues[key] = value; }
-        public static bool HasKey(string key) { return sValues.ContainsKey(key); }
-        public static void DeleteKey(string key) { sValues.Remove(key); }
 
         public static void Save()
         {

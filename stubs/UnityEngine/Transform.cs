@@ -13,7 +13,6 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
         public Vector3 localEulerAngles;
 
-        public Quaternion localRotation { get { return Quaternion.identity; } set { } }
 
         public Vector3 position
         {
@@ -21,7 +20,6 @@ namespace UnityEngine
             set { localPosition = mParent == null ? value : value - mParent.position; }
         }
 
-        public Vector3 eulerAngles { get { return localEulerAngles; } set { localEulerAngles = value; } }
 
         public Vector3 lossyScale
         {
@@ -40,14 +38,6 @@ namespace UnityEngine
 
         public Transform GetChild(int index) { return children[index]; }
 
-        public int GetSiblingIndex() { return mParent == null ? 0 : mParent.children.IndexOf(this); }
-
-        public void SetAsLastSibling()
-        {
-            if (mParent == null) return;
-            mParent.children.Remove(this);
-            mParent.children.Add(this);
-        }
 
         public void SetParent(Transform p) { SetParent(p, true); }
 
