@@ -20,27 +20,6 @@ public class SoundTemplate
 
     // NOTE ：以下 代码部分 系统生成 请勿修改
     #region 模板数据
-    public static List<SoundTemplate> Lis(params object[] keys)
-    {
-        SoundTemplate.Dic();
-
-        string key = string.Empty;
-        foreach (object partKey in keys)
-        {
-            key += partKey.ToString() + ":";
-        }
-
-        List<SoundTemplate> res = new List<SoundTemplate>();
-        foreach (var pair in msData)
-        {
-            if ((pair.Key.ToString() + ":").StartsWith(key))
-            {
-                res.Add(pair.Value);
-            }
-        }
-        return res;
-    }
-
     public static Dictionary<string, SoundTemplate> Dic()
     {
         if (!msIsInit)

@@ -15,27 +15,6 @@ public class VideoGetFreeTemplate
 
     // NOTE ：以下 代码部分 系统生成 请勿修改
     #region 模板数据
-    public static List<VideoGetFreeTemplate> Lis(params object[] keys)
-    {
-        VideoGetFreeTemplate.Dic();
-
-        string key = string.Empty;
-        foreach (object partKey in keys)
-        {
-            key += partKey.ToString() + ":";
-        }
-
-        List<VideoGetFreeTemplate> res = new List<VideoGetFreeTemplate>();
-        foreach (var pair in msData)
-        {
-            if ((pair.Key.ToString() + ":").StartsWith(key))
-            {
-                res.Add(pair.Value);
-            }
-        }
-        return res;
-    }
-
     public static Dictionary<string, VideoGetFreeTemplate> Dic()
     {
         if (!msIsInit)
