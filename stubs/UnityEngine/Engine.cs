@@ -31,8 +31,6 @@ namespace UnityEngine
             return m;
         }
 
-        internal static bool HasMethod(MonoBehaviour mb, string name) { return FindMethod(mb.GetType(), name) != null; }
-
         /// <summary>Calls the method of that name on the behaviour, as Unity's messages do; an exception is printed, not thrown.</summary>
         internal static void Send(MonoBehaviour mb, string name, object arg = null)
         {
