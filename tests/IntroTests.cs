@@ -134,7 +134,7 @@ public class IntroTests
     {
         Load("P053");
         int coins = GameProgressDate.Instance.GetCoins();
-        RewardDoubleDialog.ShowRewardDoubleDialog(40);
+        Player.Reward(40);
         Player.Wait(0.1f);
         Assert.NotNull(Player.Find("ScreenFade"));
         Player.Wait(3);
@@ -156,7 +156,7 @@ public class IntroTests
     public void CountUpRisesLinearlyOverOneSecondThenOffersTheDouble()
     {
         Load("P071_004");
-        RewardDoubleDialog.ShowRewardDoubleDialog(50);
+        Player.Reward(50);
         var values = new List<int>();
         for (int i = 0; i < 75; i++)
         {
@@ -178,7 +178,7 @@ public class IntroTests
     {
         Load("P053");
         int coins = GameProgressDate.Instance.GetCoins();
-        RewardDoubleDialog.ShowRewardDoubleDialog(30);
+        Player.Reward(30);
         Player.Wait(3);
         Play.Tap("bottomRight/next");
         Assert.False(Box("aniLayer/ani_double") || Box("HomeButton/Button"));
@@ -194,7 +194,7 @@ public class IntroTests
     public void OfflineDoubleTapShowsTheTipAndKeepsTheAmount()
     {
         Load("P071_001", false);
-        RewardDoubleDialog.ShowRewardDoubleDialog(30);
+        Player.Reward(30);
         Player.Wait(3.1f);
         Play.Tap("aniLayer/ani_double");
         Assert.Equal("请连接网络后再试!", Play.Label("Tips/Label"));

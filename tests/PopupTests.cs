@@ -12,14 +12,14 @@ public class PopupTests
         Play.Start();
         Player.LoadScene("P053");
         Player.Wait(0.5f);
-        Object.FindObjectOfType<PBaseScene>().AutoInitGameMenu();
+        Player.Menu();
         Player.Wait(0.1f);
     }
 
-    // Nothing in the sources opens the store: it is instantiated as Unity would.
+    // Nothing in the sources opens the store: the player puts it on as its store command does.
     static void OpenStore()
     {
-        WJUtils.InstantiatePrefab("UI/Store", GameObject.Find("UI Root/Screen_Center")).name = "Store";
+        Player.Store();
         Player.Wait(0.5f);
     }
 
@@ -220,7 +220,7 @@ public class PopupTests
         Player.Wait(2.3f);
         Assert.False(Shown("Store"));
 
-        Object.FindObjectOfType<PBaseScene>().AutoInitGameMenu();
+        Player.Menu();
         Player.Wait(0.1f);
         Assert.False(Player.Find("but_store").activeSelf);
         Play.Clean();

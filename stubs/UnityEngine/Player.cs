@@ -42,18 +42,27 @@ namespace UnityEngine
             {
                 string[] parts = line.Trim().Split(new[] { ' ' }, 2);
                 string arg = parts.Length > 1 ? parts[1].Trim() : string.Empty;
-                switch (parts[0])
+                // As Unity's console, an exception of the game's code is printed and the game goes on.
+                try
                 {
-                    case "": break;
-                    case "quit": return 0;
-                    case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
-                    case "tap": Console.WriteLine("[tap] " + arg + (Tap(arg) is string why ? " refused: " + why : string.Empty)); break;
-                    case "back": Back(); break;
-                    case "pause": Pause(); break;
-                    case "resume": Resume(); break;
-                    case "look": Console.Write(Look()); break;
-                    default: Console.WriteLine("unknown command: " + parts[0] + " (wait S, tap NAME, back, pause, resume, look, quit)"); break;
+                    switch (parts[0])
+                    {
+                        case "": break;
+                        case "quit": return 0;
+                        case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+                        case "tap": Console.WriteLine("[tap] " + arg + (Tap(arg) is string why ? " refused: " + why : string.Empty)); break;
+                        case "back": Back(); break;
+                        case "pause": Pause(); break;
+                        case "resume": Resume(); break;
+                        case "look": Console.Write(Look()); break;
+                        case "load": LoadScene(arg); break;
+                        case "menu": if (!Menu()) Console.WriteLine("[menu] refused: no page (PBaseScene) is loaded"); break;
+                        case "reward": Reward(int.Parse(arg, CultureInfo.InvariantCulture)); break;
+                        case "store": Store(); break;
+                        default: Console.WriteLine("unknown command: " + parts[0] + " (wait S, tap NAME, back, pause, resume, look, load NAME, menu, reward N, store, quit)"); break;
+                    }
                 }
+                catch (Exception e) { Error(e); }
             }
             return 0;
         }
@@ -96,6 +105,32 @@ namespace UnityEngine
             foreach (GameObject go in Engine.AllObjects(false))
                 if (go.activeInHierarchy) go.SendMessage(message, arg);
         }
+
+        #region what the larger program's mini-game pages do
+        /// <summary>Puts on the page's game menu, as a mini-game page calls AutoInitGameMenu; false with no page.</summary>
+        public static bool Menu()
+        {
+            PBaseScene page = Object.FindObjectOfType<PBaseScene>();
+            if (page == null) return false;
+            page.AutoInitGameMenu();
+            Engine.EndOfFrame();
+            return true;
+        }
+
+        /// <summary>The doubled-reward pop-up, as PBaseScene.OnPopRewardDoubleDialog opens it for a mini-game.</summary>
+        public static void Reward(int coins)
+        {
+            RewardDoubleDialog.ShowRewardDoubleDialog(coins);
+            Engine.EndOfFrame();
+        }
+
+        /// <summary>The store pop-up (prefab UI/Store) under UI Root/Screen_Center, named Store.</summary>
+        public static void Store()
+        {
+            WJUtils.InstantiatePrefab("UI/Store", GameObject.Find("UI Root/Screen_Center")).name = "Store";
+            Engine.EndOfFrame();
+        }
+        #endregion
 
         /// <summary>An object by name or path ending, the active one first.</summary>
         public static GameObject Find(string name)
