@@ -5,13 +5,11 @@ using UnityEngine;
 /// </summary>
 public class FingerTip : MonoBehaviour
 {
-    public string AnimationName;
-
     protected GameObject mHand;
 
     /// <summary>
-    /// Sets up the tip on go: the hand's animation, whether it shows at once, its depth and
-    /// whether it points the other way.
+    /// Sets up the tip on go: whether it shows at once, its depth and whether it points the
+    /// other way (the hand is a still sprite, so the animation is not used).
     /// </summary>
     public static FingerTip Generate(GameObject go, string animation, bool enable, int depth, bool flip)
     {
@@ -20,7 +18,6 @@ public class FingerTip : MonoBehaviour
         {
             tip = go.AddComponent<FingerTip>();
         }
-        tip.AnimationName = animation;
         UISprite sprite = tip.Hand.GetComponent<UISprite>();
         if (sprite != null)
         {

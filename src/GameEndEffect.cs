@@ -20,7 +20,7 @@ public class GameEndEffect : MonoBehaviour
             parent.SetActive(true);
         }
         GameObject goldBox = GameObject.Find("UI Root/Screen_Top/GoldBox");
-        Vector3 to = goldBox != null ? goldBox.transform.position - parent.transform.position : from + new Vector3(0, 300, 0);
+        Vector3 to = parent.transform.InverseTransformPoint(goldBox.transform.position);
 
         int coins = Mathf.Clamp(count, 1, MAX_COINS);
         int landed = 0;

@@ -72,6 +72,12 @@ public class IconItem : DirtyObject
         }
     }
 
+    // NGUI sends OnDragStart when the press turns into a drag (the room scrolls): its release is no click.
+    void OnDragStart()
+    {
+        mIsPressed = false;
+    }
+
     protected override void OnDoRefresh()
     {
         base.OnDoRefresh();

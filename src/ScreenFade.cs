@@ -26,6 +26,7 @@ public class ScreenFade : MonoBehaviour
         GameObject cover = new GameObject("Cover");
         cover.transform.SetParent(go.transform, false);
         UITexture texture = cover.AddComponent<UITexture>();
+        texture.mainTexture = Texture2D.whiteTexture;
         texture.width = 3000;
         texture.height = 3000;
         texture.color = new Color(color.r, color.g, color.b, 0f);

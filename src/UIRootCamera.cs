@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Marks the UI Root's camera; ApplicationScene and PBaseScene add it, nothing calls into it.
+/// UI 抖动功能 (ApplicationScene: 添加ui抖动功能): added to the UI Root; nothing here starts a shake.
 /// </summary>
 public class UIRootCamera : MonoBehaviour
 {

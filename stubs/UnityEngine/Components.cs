@@ -43,6 +43,9 @@ namespace UnityEngine
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
 
+        /// <summary>Unity's 4x4 white texture (its pixels are not kept, as with every texture here).</summary>
+        public static readonly Texture2D whiteTexture = new Texture2D(4, 4);
+
         /// <summary>The blank pixels as a PNG file (8-bit RGBA, one zlib stream).</summary>
         public byte[] EncodeToPNG()
         {

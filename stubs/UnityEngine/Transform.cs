@@ -30,6 +30,9 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>A world point in this transform's space (no rotation or scale here, as with position).</summary>
+        public Vector3 InverseTransformPoint(Vector3 point) { return point - position; }
+
         public Transform parent { get { return mParent; } set { SetParent(value, true); } }
 
         public Transform root { get { Transform t = this; while (t.mParent != null) t = t.mParent; return t; } }
