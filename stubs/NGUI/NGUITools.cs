@@ -23,7 +23,6 @@ public static class NGUITools
     public static UISprite AddSprite(GameObject go, UIAtlas atlas, string spriteName, int depth)
     {
         UISprite sprite = AddChild<UISprite>(go);
-        sprite.atlas = atlas;
         sprite.spriteName = spriteName;
         sprite.depth = depth;
         return sprite;

@@ -4,7 +4,6 @@ using UnityEngine;
 public class SpringPanel : MonoBehaviour
 {
     public Vector3 target;
-    public float strength = 10f;
 
     float mTime;
 
@@ -15,7 +14,7 @@ public class SpringPanel : MonoBehaviour
         float dt = Time.unscaledDeltaTime;
         mTime += dt;
         Vector3 p = transform.localPosition;
-        float k = 1f - (float)System.Math.Exp(-strength * dt);
+        float k = 1f - (float)System.Math.Exp(-10f * dt);
         p = new Vector3(p.x + (target.x - p.x) * k, p.y + (target.y - p.y) * k, p.z + (target.z - p.z) * k);
         bool close = Mathf.Abs(target.x - p.x) < 0.5f && Mathf.Abs(target.y - p.y) < 0.5f && Mathf.Abs(target.z - p.z) < 0.5f;
         if (close || mTime >= 0.5f)

@@ -1,6 +1,5 @@
 // Stand-in for NGUI's UISprite: a widget naming a sprite of an atlas; nothing is drawn.
 public class UISprite : UIWidget
 {
-    public UIAtlas atlas;
     public string spriteName;
 }

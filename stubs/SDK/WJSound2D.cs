@@ -8,10 +8,7 @@ public static class WJSound2D {
     const float CLIP_LENGTH = 1f;
 
     public class PlayingEffectInfo {
-        public int Id;
-        public string Name;
         public bool IsLoop;
-        public float Volume;
         internal float mEndTime;
         internal float mLeft = -1f;    // time left while paused, -1 when not paused
 
@@ -26,13 +23,11 @@ public static class WJSound2D {
     public static int PlayEffect(string name, bool isLoop = false, float volume = 1f, float delay = 0f) {
         Player.Print("[sound] effect " + name);
         PlayingEffectInfo info = new PlayingEffectInfo();
-        info.Id = sNextId++;
-        info.Name = name;
         info.IsLoop = isLoop;
-        info.Volume = volume;
         info.mEndTime = Time.realtimeSinceStartup + delay + CLIP_LENGTH;
-        sEffects[info.Id] = info;
-        return info.Id;
+        int id = sNextId++;
+        sEffects[id] = info;
+        return id;
     }
 
     public static void PlayEffectOneShot(string name, float volume = 1f) {

@@ -28,7 +28,6 @@ public static class WJUtils {
     static HashSet<string> sPurchased = new HashSet<string>();
     static HashSet<string> sUnlocked = new HashSet<string>();
     static bool sAdsRemoved;
-    static bool sIapDisabled;
     static bool sBannerVisible;
     static Texture2D sLastCapture;
     static WJServiceRunner sRunner;
@@ -167,7 +166,7 @@ public static class WJUtils {
         return new List<object>();
     }
 
-    public static void SetIapDisabled(bool disabled) { Call("SetIapDisabled " + disabled); sIapDisabled = disabled; }
+    public static void SetIapDisabled(bool disabled) { Call("SetIapDisabled " + disabled); }
 
     public static void SetAdsRemoved(bool removed) {
         Call("SetAdsRemoved " + removed);

@@ -87,10 +87,9 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A blank clip: it lasts one second.</summary>
+    /// <summary>A blank clip.</summary>
     public class AudioClip : Object
     {
-        public float length { get { return 1f; } }
     }
 
     public static class AudioListener
@@ -106,19 +105,14 @@ namespace UnityEngine
         public bool loop, playOnAwake = true;
         public float volume = 1f, minDistance = 1f, maxDistance = 500f;
         public AudioRolloffMode rolloffMode;
-        float mEnd = -1f;
 
-        public bool isPlaying { get { return mEnd >= 0 && (loop || Time.time < mEnd); } }
-        public void PlayDelayed(float delay) { mEnd = Time.time + delay + (clip ? clip.length : 0f); Player.Print("[sound] 3d " + (clip ? clip.name : "none")); }
-        public void Stop() { mEnd = -1f; }
+        public void PlayDelayed(float delay) { Player.Print("[sound] 3d " + (clip ? clip.name : "none")); }
+        public void Stop() { }
     }
 
     public class ParticleSystem : Component
     {
-        float mEnd = -1f;
-        public bool isPlaying { get { return Time.time < mEnd; } }
-        public void Play() { mEnd = Time.time + 1f; Player.Print("[particles] " + name); }
-        public void Stop() { mEnd = -1f; }
+        public void Play() { Player.Print("[particles] " + name); }
     }
 
     /// <summary>A legacy animation whose clip lasts one second.</summary>
@@ -135,7 +129,4 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
 }

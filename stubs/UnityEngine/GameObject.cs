@@ -16,8 +16,6 @@ namespace UnityEngine
         public Transform transform { get { return mTransform; } }
         public GameObject gameObject { get { return this; } }
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components) : this(name, true)
         {
             if (!isAsset) Engine.Roots.Add(this);
@@ -71,12 +69,6 @@ namespace UnityEngine
         {
             foreach (Component c in components) if (c is T t && !c.destroyed) return t;
             return default(T);
-        }
-
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-            return null;
         }
 
         public T[] GetComponents<T>()

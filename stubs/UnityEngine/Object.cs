@@ -147,12 +147,6 @@ namespace UnityEngine
         public override string name { get { return gameObject_.name; } set { gameObject_.name = value; } }
 
         public T GetComponent<T>() { return gameObject_.GetComponent<T>(); }
-        public Component GetComponent(Type t) { return gameObject_.GetComponent(t); }
-        public T[] GetComponents<T>() { return gameObject_.GetComponents<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject_.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject_.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return gameObject_.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName, object value = null) { gameObject_.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component

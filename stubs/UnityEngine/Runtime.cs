@@ -89,11 +89,10 @@ namespace UnityEngine
         public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
-        /// <summary>Prefabs come from stubs/Scenes (null for an unknown path); clips and textures are blank placeholders.</summary>
+        /// <summary>Prefabs come from stubs/Scenes (null for an unknown path); clips are blank placeholders.</summary>
         public static Object Load(string path, Type type)
         {
             if (type == typeof(AudioClip)) return new AudioClip { name = Path.GetFileName(path) };
-            if (type == typeof(Texture2D)) return new Texture2D(2, 2) { name = Path.GetFileName(path) };
             Object o;
             if (!sCache.TryGetValue(path, out o)) sCache[path] = o = Engine.BuildAsset(path);
             return o;
