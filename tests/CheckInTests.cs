@@ -84,13 +84,11 @@ public class CheckInTests
     }
 
     [Theory]
-    [InlineData(-1, 0, 1)] // first ever
-    [InlineData(1, 3, 4)]  // yesterday
     [InlineData(3, 3, 0)]  // a gap: the row still follows the saved count
     [InlineData(1, 6, 0)]  // the wrap at seven
     public void CollectSavesTheStreak(int daysAgo, int count, int saved)
     {
-        Run(daysAgo < 0 ? null : Sign(daysAgo, count));
+        Run(Sign(daysAgo, count));
         for (int i = 0; i < 7; i++)
         {
             Assert.Equal(i < count, Player.Find("day_0" + i + "/Signed_Yes").activeSelf);

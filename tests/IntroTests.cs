@@ -137,8 +137,18 @@ public class IntroTests
         Player.Reward(40);
         Player.Wait(0.1f);
         Assert.NotNull(Player.Find("ScreenFade"));
-        Player.Wait(3);
-        Assert.Equal("40", Play.Label("ani_frame/num"));
+        // After the fade the count rises evenly to the amount over one second; only then is the double offered.
+        var values = new List<int>();
+        for (int i = 0; i < 87; i++)
+        {
+            Player.Wait(1 / 30f);
+            values.Add(int.Parse(Play.Label("ani_frame/num")));
+            if (values[i] < 40) Assert.False(Active("aniLayer/ani_double"), "no double offer while counting");
+        }
+        int start = values.FindIndex(v => v > 0);
+        Assert.Equal(29, values.IndexOf(40) - start);
+        for (int k = start; k < start + 30; k++) Assert.InRange(values[k], (k - start + 1) * 40 / 30 - 1, (k - start + 1) * 40 / 30 + 1);
+        Assert.Equal(40, values[values.Count - 1]);
         Play.Tap("aniLayer/ani_double");
         Assert.True(Play.Printed("[WJUtils] PlayGetFreeRewardVideo _DoubleScore_"));
         Player.Wait(0.6f);
@@ -149,27 +159,6 @@ public class IntroTests
         Assert.Equal(coins + 40, GameProgressDate.Instance.GetCoins());
         Player.Wait(4);
         Assert.Equal("P051", Play.Scene);
-        Play.Clean();
-    }
-
-    [Fact]
-    public void CountUpRisesLinearlyOverOneSecondThenOffersTheDouble()
-    {
-        Load("P071_004");
-        Player.Reward(50);
-        var values = new List<int>();
-        for (int i = 0; i < 75; i++)
-        {
-            Player.Wait(1 / 30f);
-            values.Add(int.Parse(Player.Find("ani_frame/num").GetComponent<UILabel>().text));
-            if (values[i] < 50) Assert.False(Active("aniLayer/ani_double"), "no double offer while counting");
-        }
-        int start = values.FindIndex(v => v > 0), end = values.IndexOf(50);
-        Assert.InRange(start, 20, 40);
-        Assert.Equal(29, end - start);
-        for (int k = start; k <= end; k++) Assert.InRange(values[k], (k - start + 1) * 50 / 30 - 1, (k - start + 1) * 50 / 30 + 1);
-        Assert.Equal(50, values[values.Count - 1]);
-        Assert.True(Active("aniLayer/ani_double"));
         Play.Clean();
     }
 

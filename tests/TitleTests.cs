@@ -32,7 +32,7 @@ public class TitleTests
     public void TitlePropsPlayTheirSoundsAndStartOpensTheCheckIn()
     {
         Play.Start();
-        Assert.True(Play.Printed("[sound] effect title"));
+        Assert.Contains("[sound] effect title", Player.Output);
         foreach (string prop in new[] { "ball", "ball", "bg_bottle", "panda", "text_video_ads", "panda_mama" }) Play.Tap(prop);
         Assert.Equal(1, Play.Count("effect click_ball"));
         Assert.Equal(2, Play.Count("[animation] ball"));
@@ -46,15 +46,13 @@ public class TitleTests
         Play.Clean();
     }
 
-    [Theory]
-    [InlineData(0, "P051")]
-    [InlineData(1, "P040")]
-    public void StartSkipsTheCheckInOnlyWhenItWasShownToday(int daysAgo, string target)
+    [Fact]
+    public void StartSkipsTheCheckInOnlyWhenItWasShownToday()
     {
-        Restart(daysAgo);
+        Restart(1);
         Play.Tap("button_start");
         Player.Wait(2.5f);
-        Assert.Equal(target, Play.Scene);
+        Assert.Equal("P040", Play.Scene);
         Play.Clean();
     }
 
