@@ -42,27 +42,22 @@ namespace UnityEngine
             {
                 string[] parts = line.Trim().Split(new[] { ' ' }, 2);
                 string arg = parts.Length > 1 ? parts[1].Trim() : string.Empty;
-                // As Unity's console, an exception of the game's code is printed and the game goes on.
-                try
+                switch (parts[0])
                 {
-                    switch (parts[0])
-                    {
-                        case "": break;
-                        case "quit": return 0;
-                        case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
-                        case "tap": Console.WriteLine("[tap] " + arg + (Tap(arg) is string why ? " refused: " + why : string.Empty)); break;
-                        case "back": Back(); break;
-                        case "pause": Pause(); break;
-                        case "resume": Resume(); break;
-                        case "look": Console.Write(Look()); break;
-                        case "load": LoadScene(arg); break;
-                        case "menu": if (!Menu()) Console.WriteLine("[menu] refused: no page (PBaseScene) is loaded"); break;
-                        case "reward": Reward(int.Parse(arg, CultureInfo.InvariantCulture)); break;
-                        case "store": Store(); break;
-                        default: Console.WriteLine("unknown command: " + parts[0] + " (wait S, tap NAME, back, pause, resume, look, load NAME, menu, reward N, store, quit)"); break;
-                    }
+                    case "": break;
+                    case "quit": return 0;
+                    case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+                    case "tap": Console.WriteLine("[tap] " + arg + (Tap(arg) is string why ? " refused: " + why : string.Empty)); break;
+                    case "back": Back(); break;
+                    case "pause": Pause(); break;
+                    case "resume": Resume(); break;
+                    case "look": Console.Write(Look()); break;
+                    case "load": LoadScene(arg); break;
+                    case "menu": if (!Menu()) Console.WriteLine("[menu] refused: no page (PBaseScene) is loaded"); break;
+                    case "reward": Reward(int.Parse(arg, CultureInfo.InvariantCulture)); break;
+                    case "store": Store(); break;
+                    default: Console.WriteLine("unknown command: " + parts[0] + " (wait S, tap NAME, back, pause, resume, look, load NAME, menu, reward N, store, quit)"); break;
                 }
-                catch (Exception e) { Error(e); }
             }
             return 0;
         }
