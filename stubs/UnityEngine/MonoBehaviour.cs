@@ -40,7 +40,6 @@ namespace UnityEngine
             return c;
         }
 
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in mCoroutines) c.done = true;

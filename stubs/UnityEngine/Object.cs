@@ -23,7 +23,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override bool Equals(object o) { return ReferenceEquals(this, o) || (o == null && destroyed); }
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-        public override string ToString() { return name + " (" + GetType().Name + ")"; }
         internal Object CloneRaw() { return (Object)MemberwiseClone(); }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
@@ -37,7 +36,6 @@ namespace UnityEngine
             if (go) go.transform.root.gameObject.keep = true;
         }
 
-        public static Object Instantiate(Object original) { return Instantiate(original, null); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate(original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
 

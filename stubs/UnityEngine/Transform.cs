@@ -13,13 +13,11 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
         public Vector3 localEulerAngles;
 
-
         public Vector3 position
         {
             get { return mParent == null ? localPosition : mParent.position + localPosition; }
             set { localPosition = mParent == null ? value : value - mParent.position; }
         }
-
 
         public Vector3 lossyScale
         {
@@ -40,9 +38,6 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
 
         public Transform GetChild(int index) { return children[index]; }
-
-
-        public void SetParent(Transform p) { SetParent(p, true); }
 
         public void SetParent(Transform p, bool worldPositionStays)
         {
