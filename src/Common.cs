@@ -353,7 +353,7 @@ public class Common {
             return;
         }
 
-        Common.PlaySoundEffect3D(go, soundKey, audioSourceIndex);
+        Common.PlaySoundEffect3D(go, soundKey, st.IsLoop, 1f, 500f, st.Volume, st.Delay, audioSourceIndex);
     }
 
     public static void StopSoundEffect3D(GameObject go, int audioSourceIndex = -1) {

@@ -278,11 +278,11 @@ public class P051Scene : PBaseScene
 
         AchievementButton();
 
-        // Turns the saved position into a scroll fraction. Half of 512 or 681 is the half clip
-        // width used for narrow or wide screens, so the fraction points at the view's left edge.
+        // Turns the saved position into a scroll fraction. The screen's half clip width, or 681 on
+        // wide screens, is taken off, so the fraction points at the view's left edge.
         if (screenAspect <= 1.7)
         {
-            srollMovePercent = (scrollBGLength * 0.5f - lastPos.x - 512) / scrollBGLength;
+            srollMovePercent = (scrollBGLength * 0.5f - lastPos.x - Screen.width * 768f / Screen.height / 2) / scrollBGLength;
         }
         else
         {

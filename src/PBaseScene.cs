@@ -649,12 +649,12 @@ public abstract class PBaseScene : MonoBehaviour {
             DOTween.ToAlpha(
                 () => go.GetComponent<UITexture>().color,
                 (x) => go.GetComponent<UITexture>().color = x,
-                to, 2f).OnComplete(() => { callBack(); });
+                to, duration).OnComplete(() => { callBack(); });
         } else {
             DOTween.ToAlpha(
                 () => go.GetComponent<UITexture>().color,
                 (x) => go.GetComponent<UITexture>().color = x,
-                to, 2f);
+                to, duration);
         }
     }
 

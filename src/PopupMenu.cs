@@ -35,6 +35,11 @@ public class PopupMenu : MonoBehaviour {
     void OnDestroy()
     {
         Store.OnStorePurchasedCallback -= OnStoreCallback;
+        if (LBPopupMenu.Current != null)
+        {
+            LBPopupMenu.Current.OnCloseMenu -= OnClosePopupMenu;
+            LBPopupMenu.Current.OnOpenMenu -= OnOpenPopupMenu;
+        }
     }
 
 	protected void CreateMaskSprite()

@@ -493,8 +493,11 @@ public class RewardDoubleDialog : PopupBoxBase
 		mNextBtn.GetComponent<BoxCollider>().enabled = _enable;
 		mNextBtn.GetComponent<UIButton>().enabled = _enable;
 		mTouchDoubleGo.GetComponent<BoxCollider>().enabled = _enable;
-		// Assumes HomeButton was found in Init; here it is used without a null check.
-		mHomeBtnGo.GetComponentInChildren<UIButton>().gameObject.GetComponent<BoxCollider>().enabled = _enable;
+		// HomeButton may be missing (Init allows null).
+		if (mHomeBtnGo != null)
+		{
+			mHomeBtnGo.GetComponentInChildren<UIButton>().gameObject.GetComponent<BoxCollider>().enabled = _enable;
+		}
 
 	}
 }

@@ -46,16 +46,16 @@ public class SignInManager : MonoBehaviour
 
     public static SignInManager CreateSignInUI(OnCloseSignIn callBack = null)
     {
-        // When today's check-in is already saved, the callback runs at once; the static field is
+        // When today's check-in is already saved, the callback runs at once; the scene's manager is
         // returned either way.
         if (SignInContaiter.mSignInfo.mTime == DateTime.Today)
         {
             if (callBack != null)
                 callBack();
-            return _signInManager;
+            return Instance;
         }
         P050Scene.ChangeDays();
-        return _signInManager;
+        return Instance;
     }
 
     public static void ChangeDays()

@@ -122,7 +122,8 @@ public class CheckInTests
     {
         bool called = false;
         Run(null, true, false);
-        SignInManager.CreateSignInUI(() => called = true);
+        SignInManager manager = new GameObject("SignIn").AddComponent<SignInManager>();
+        Assert.Same(manager, SignInManager.CreateSignInUI(() => called = true));
         Assert.False(called);
         Assert.Equal(Sign(0, 1), Saved());
         Run(Sign(0, 4), true, false);

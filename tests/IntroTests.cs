@@ -162,15 +162,18 @@ public class IntroTests
         Play.Clean();
     }
 
-    [Fact]
-    public void NextGoesHomeAtOnceWithoutCoins()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void NextGoesHomeAtOnceWithoutCoins(bool homeButton)
     {
         Load("P053");
+        if (!homeButton) Object.DestroyImmediate(Player.Find("HomeButton"));
         int coins = GameProgressDate.Instance.GetCoins();
         Player.Reward(30);
         Player.Wait(3);
         Play.Tap("bottomRight/next");
-        Assert.False(Box("aniLayer/ani_double") || Box("HomeButton/Button"));
+        Assert.False(Box("aniLayer/ani_double") || homeButton && Box("HomeButton/Button"));
         Player.Wait(0.6f);
         Assert.NotNull(Player.Find("LoadingScene"));
         Player.Wait(3);

@@ -33,6 +33,8 @@ public class TitleTests
     {
         Play.Start();
         Assert.Contains("[sound] effect title", Player.Output);
+        Common.PlaySoundEffect3D(Player.Find("panda"), "Common:button");
+        Assert.Contains("[sound] 3d common_button", Player.Output);
         foreach (string prop in new[] { "ball", "ball", "bg_bottle", "panda", "text_video_ads", "panda_mama" }) Play.Tap(prop);
         Assert.Equal(1, Play.Count("effect click_ball"));
         Assert.Equal(2, Play.Count("[animation] ball"));
