@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Issue 9: the mini-game intro pages (loaded with Player.LoadScene, as the program reaches them), their unlock panel,
-/// and the doubled-reward pop-up as a mini-game page calls it on a page with the home button.</summary>
+/// and the doubled-reward pop-up as a mini-game page calls it, with or without the home button.</summary>
 public class IntroTests
 {
     static void Load(string page, bool network = true)
