@@ -39,11 +39,11 @@ public class InfoDialog : PopupBoxBase
             case "ButtonEmail":
                 // Address and subject go as one string joined by '|'; the subject ends with the
                 // app version name.
-                WJUtils.SendEMail("contact@studio.example|关于照顾熊猫宝宝璐璐!(安卓)的反馈 V" + WJUtils.GetThisAppVerName());
+                WJUtils.SendEMail(Common.EMAIL_FEEDBACK + WJUtils.GetThisAppVerName());
                 break;
 
             case "ButtonRate":
-                WJUtils.PromptForRating(String.Empty, "If you like this game please rate it to keep free updates coming. Thanks!", "market://details?id=com.example.pandacare.vivo", false);
+                WJUtils.PromptForRating(String.Empty, Common.RATE_MESSAGE, "market://details?id=com.example.pandacare.vivo", false);
                 break;
         }
     }

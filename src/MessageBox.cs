@@ -21,11 +21,6 @@ public class MessageBox : MonoBehaviour
 
     #region Popup
 
-    public static MessageBox Popup(string text, int type, EventMessageBoxCallback callback, string prefabPath)
-    {
-        return Popup(text, (Type)type, callback, prefabPath);
-    }
-
     public static MessageBox Popup(string text, Type type, EventMessageBoxCallback callback, string prefabPath)
     {
         GameObject go = WJUtils.InstantiatePrefab(prefabPath, GameObject.Find("UI Root"));

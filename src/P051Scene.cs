@@ -730,7 +730,7 @@ public class P051Scene : PBaseScene
 
     protected void GoToLockScene(IconItem sender)
     {
-        MessageBox.Popup("请连接网络后免费解锁!", 4, (MessageBox.Result RESULT) =>
+        MessageBox.Popup("请连接网络后免费解锁!", MessageBox.Type.OK, (MessageBox.Result RESULT) =>
         {
         }, "UI/MessageBox");
 

@@ -28,12 +28,12 @@ public class Snapshot : MonoBehaviour
 
 			// Everything goes in one string with fields split by '|', and the photo path is the
 			// last field.
-			WJUtils.SendEMail ("|照顾熊猫宝宝璐璐!|找到一个很好玩的儿童游戏，赶快下载下来玩玩吧!\n\n 这是下载地址: market://details?id=com.torvilor.calnenor.pandalucare.vivo|" + photoPath);
+			WJUtils.SendEMail (Common.EMAIL_SHARE + photoPath);
         }
         else if (btnName == "ButtonPhotos")
         {
 			Common.PlaySoundEffect("Common:button");
-            WJUtils.SaveLastScreenshotToSystemAlbum("pandalucare");
+            WJUtils.SaveLastScreenshotToSystemAlbum(Common.SAVETO_ALBUM_FOLDER);
         }
         else if (btnName == "ButtonClose")
         {

@@ -52,7 +52,7 @@ public class Store : PopupBoxBase
 
     public static void ShowMainStore()
     {
-		MessageBox.Popup ("请连接网络后免费解锁!",4, 
+		MessageBox.Popup ("请连接网络后免费解锁!",MessageBox.Type.OK, 
 			new MessageBox.EventMessageBoxCallback(
             delegate(MessageBox.Result RESULT)
             {

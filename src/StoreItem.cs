@@ -64,7 +64,7 @@ public class StoreItem : DirtyObject
         StoreTemplate tem = StoreTemplate.Tem(itemString);
         // The callback runs when the purchase returns and plays the cheer for the listed items,
         // then always hands the result on to the Store.
-        WJUtils.InAppPurchase(9002, tem.IapId, (int callbackTag, string callbackValue) => 
+        WJUtils.InAppPurchase(Store.PURCHASED_TAG, tem.IapId, (int callbackTag, string callbackValue) => 
         {
             string itemSting = gameObject.name;
             if (itemSting == "GetAll")
