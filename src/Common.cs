@@ -173,8 +173,7 @@ public class Common {
     }
 
     public static Vector2 GetAdsRealSizeNgui() {
-        Vector2 size = WJUtils.Pixel2Ngui(Common.GetAdsRealSize());
-        return size;
+        return WJUtils.Pixel2Ngui(Common.GetAdsRealSize());
     }
 
     public static bool IsAdsRemoved() {

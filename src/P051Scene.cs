@@ -232,7 +232,7 @@ public class P051Scene : PBaseScene
 
         scrollView = m_ScrollLayer.GetComponent<UIScrollView>();
 
-        float screenAspect = (float)Screen.width / (float)Screen.height;
+        float screenAspect = (float)Screen.width / Screen.height;
         scrollView.onDragStarted += OnDragStarted;
         scrollView.onDragFinished += OnDragFinished;
 

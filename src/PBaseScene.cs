@@ -260,8 +260,7 @@ public abstract class PBaseScene : MonoBehaviour {
         if (mSnapshotWaterMark != null) {
             Destroy(mSnapshotWaterMark.gameObject);
         }
-		var temp = "UI/SnapshotWaterMark";
-        mSnapshotWaterMark = NGUITools.AddChild(GameObject.Find("UI Root"), Resources.Load(temp) as GameObject);
+        mSnapshotWaterMark = NGUITools.AddChild(GameObject.Find("UI Root"), Resources.Load("UI/SnapshotWaterMark") as GameObject);
         mSnapshotWaterMark.name = "SnapshotWaterMark";
         mSnapshotWaterMark.SetActive(false);
     }

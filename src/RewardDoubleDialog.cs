@@ -341,7 +341,7 @@ public class RewardDoubleDialog : PopupBoxBase
 		}
 		// Linear fraction of the total, truncated; with mNumber 50 and duration 1 s, 0.3 s shows
 		// 15.
-		int num = (int)(this.checkTime / this.inverTotalTime * (float)this.mNumber);		
+		int num = (int)(this.checkTime / this.inverTotalTime * this.mNumber);		
 		this.aniFrameNum.text = string.Format("{0:G}", num);
 		if (isFinish)
 		{

@@ -32,8 +32,7 @@ public class SignInManager : MonoBehaviour
     {
         get
         {
-            bool b = false;
-            return b;
+            return false;
         }
     }
 

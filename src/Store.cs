@@ -95,7 +95,7 @@ public class Store : PopupBoxBase
         base.SuperStart();
 
         transform.localPosition = new Vector3(0, 0, -50f);
-        float scale = (float)Screen.width / (float)Screen.height;
+        float scale = (float)Screen.width / Screen.height;
 
         float times = CameraUtils.getTimes ();
 		if (times >= 1) {
