@@ -242,13 +242,13 @@ public class P051Scene : PBaseScene
 
         mMid = WJUtils.FindGameObjectByName(m_ScrollLayer, "Mid");
 
-        float imageAwardT = CameraUtils.getTimes();
+        float times = CameraUtils.getTimes();
 
         // A factor of 1 or more uses a fixed 1363x768 clip; otherwise the clip width follows the
         // screen aspect at a height of 768. Half the clip width is added to Start and taken from
         // End to get the spring targets. For example, a 4:3 screen gives a width of 1024 and a
         // half of 512.
-        if (imageAwardT >= 1)
+        if (times >= 1)
         {
             m_ScrollLayer.GetComponent<UIPanel>().baseClipRegion = new Vector4(0, 0, 1363, 768);
 

@@ -146,17 +146,17 @@ public class RewardDoubleDialog : PopupBoxBase
 		this.aniFrameNum = WJUtils.FindComponent<UILabel>(this.aniFrame.gameObject, "num");
 		this.aniFrameNum.text = string.Empty + 0;
 		this.aniFrameNum.gameObject.SetActive(false);
-		GameObject gameObject = WJUtils.FindGameObjectByName(base.gameObject, "bottomRight");
-		UISprite component = WJUtils.FindComponent<UISprite>(gameObject, "next");
-		this.mNextBtn = component.GetComponent<UIButton>();
+		GameObject bottomRight = WJUtils.FindGameObjectByName(base.gameObject, "bottomRight");
+		UISprite nextSprite = WJUtils.FindComponent<UISprite>(bottomRight, "next");
+		this.mNextBtn = nextSprite.GetComponent<UIButton>();
 		if (this.mNextBtn == null)
 		{
-			this.mNextBtn = component.gameObject.AddComponent<UIButton>();
+			this.mNextBtn = nextSprite.gameObject.AddComponent<UIButton>();
 			if (this.mNextBtn.GetComponent<BoxCollider>() == null)
 			{
 				this.mNextBtn.gameObject.AddComponent<BoxCollider>();
 			}
-			this.mNextBtn.GetComponent<BoxCollider>().size = component.localSize;
+			this.mNextBtn.GetComponent<BoxCollider>().size = nextSprite.localSize;
 		}
 		this.mNextBtn.onClick.Add(new EventDelegate(delegate ()
 		{

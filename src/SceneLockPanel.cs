@@ -97,10 +97,10 @@ public class SceneLockPanel : PopupBoxBase
         mBuyOkSprite = WJUtils.FindGameObjectByName(mBuyBtn.gameObject, "Ok").GetComponent<UISprite>();
 
         // Walks up two parents to reach the screen anchors holding the Home and Store buttons.
-        GameObject go = WJUtils.FindGameObjectByName(base.transform.parent.parent.gameObject, "Screen_TopRight");
-        GameObject go2 = WJUtils.FindGameObjectByName(base.transform.parent.parent.gameObject, "Screen_TopLeft");
-         HomeBtnGo = WJUtils.FindGameObjectByName(go2, "HomeButton");
-         StoreBtnGo = WJUtils.FindGameObjectByName(go, "StoreButton");
+        GameObject topRight = WJUtils.FindGameObjectByName(base.transform.parent.parent.gameObject, "Screen_TopRight");
+        GameObject topLeft = WJUtils.FindGameObjectByName(base.transform.parent.parent.gameObject, "Screen_TopLeft");
+         HomeBtnGo = WJUtils.FindGameObjectByName(topLeft, "HomeButton");
+         StoreBtnGo = WJUtils.FindGameObjectByName(topRight, "StoreButton");
         OnShowGetFree();
 		OnRefreshUI();
 		OnRefreshScheduleLab();

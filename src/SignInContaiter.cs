@@ -85,15 +85,15 @@ public class SignInContaiter : MonoBehaviour {
         for (int i = 0; i < 7; i++)
         {
 			Transform daysContaier = transform.Find("day_0"+i);
-			string[] o = daysContaier.name.Split('_');
-            int index = int.Parse(o[1]);
+			string[] nameParts = daysContaier.name.Split('_');
+            int index = int.Parse(nameParts[1]);
 
-            foreach(Transform o1 in daysContaier)
+            foreach(Transform child in daysContaier)
             {
-                if(o1.Find("coinLabel") != null)
+                if(child.Find("coinLabel") != null)
                 {
-					o1.Find("coinLabel").GetComponent<UILabel>().text = days + SignRewardsTemplate.Tem("Coin_0"+(index+1)).Number;
-					o1.Find("dayLabel").GetComponent<UILabel>().text = StringsTemplate.Tem("P040_day"+(i+1)).text;
+					child.Find("coinLabel").GetComponent<UILabel>().text = days + SignRewardsTemplate.Tem("Coin_0"+(index+1)).Number;
+					child.Find("dayLabel").GetComponent<UILabel>().text = StringsTemplate.Tem("P040_day"+(i+1)).text;
                 }
             }
 			daysContaier.Find("Signed_Normal").gameObject.SetActive(true);
@@ -151,7 +151,7 @@ public class SignInContaiter : MonoBehaviour {
         Common.PlaySoundEffect("P040:yeah");
         // Saves the new streak before the coins are shown.
         P050Scene.ChangeDays();
-		GameEndEffect mSigbScene = WJUtils.FindGameObjectByName(transform.parent.gameObject,"GameEndEffect").GetComponent<GameEndEffect>();
+		GameEndEffect mGameEnd = WJUtils.FindGameObjectByName(transform.parent.gameObject,"GameEndEffect").GetComponent<GameEndEffect>();
 		GameObject others = WJUtils.FindGameObjectByName(transform.parent.gameObject,"Others");
 		GameObject mCollect = WJUtils.FindGameObjectByName(others,"button_collect");
         mCollect.GetComponent<BoxCollider>().enabled = false; 
@@ -173,13 +173,13 @@ public class SignInContaiter : MonoBehaviour {
         }
       
         Debug.Log("mTodaySign.name  = " + mTodaySign.name);
-        string[] date = mTodaySign.name.Split('_');
+        string[] nameParts = mTodaySign.name.Split('_');
         // The number in today's tile name is also its child index, so the coins fly out from that
         // tile.
-        int index = int.Parse(date[1]);
+        int index = int.Parse(nameParts[1]);
         Debug.Log("transform.GetChild(index).localPosition ================ " + transform.GetChild(index).localPosition);
         // The doubled path pays twice the day's reward, for example a day worth 50 coins pays 100.
-        mSigbScene.CreateGold(WJUtils.FindGameObjectByName(transform.parent.gameObject,"CoinManager"), transform.GetChild(index).localPosition, isGetFree == false ? SignRewardsTemplate.Tem("Coin_0"+(index+1)).Number : SignRewardsTemplate.Tem("Coin_0"+(index+1)).Number*2, null);
+        mGameEnd.CreateGold(WJUtils.FindGameObjectByName(transform.parent.gameObject,"CoinManager"), transform.GetChild(index).localPosition, isGetFree == false ? SignRewardsTemplate.Tem("Coin_0"+(index+1)).Number : SignRewardsTemplate.Tem("Coin_0"+(index+1)).Number*2, null);
 
 		mTodaySign.transform.Find("Signed_Normal").gameObject.SetActive(true);
 		mTodaySign.transform.Find("Signed_Yes").gameObject.SetActive(true);

@@ -23,7 +23,7 @@ public class SignInManager : MonoBehaviour
 
     private SignInContaiter mSignDaysContaiter;
 
-    private GameEndEffect mSigbScene;
+    private GameEndEffect mGameEnd;
 
     public delegate void OnCloseSignIn();
     private OnCloseSignIn onCloseSignIn;
