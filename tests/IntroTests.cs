@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 9: the mini-game intro pages (loaded with Player.LoadScene, as the program reaches them), their unlock panel,
+/// <summary>The mini-game intro pages (loaded with Player.LoadScene, as the program reaches them), their unlock panel,
 /// and the doubled-reward pop-up as a mini-game page calls it, with or without the home button.</summary>
 public class IntroTests
 {

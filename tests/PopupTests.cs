@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 10: the shared pop-ups a mini-game page puts on (game menu, photo, info dialog) and the store pop-up.</summary>
+/// <summary>The shared pop-ups a mini-game page puts on (game menu, photo, info dialog) and the store pop-up.</summary>
 public class PopupTests
 {
     static readonly string[] Items = { "WashingMachine", "ClosetCleanup", "CarWash", "LemonSnack", "BambooTreat", "FloorBuffer", "ElephantShower", "VacuumCleaner", "MilkDrink" };
